@@ -1,0 +1,25 @@
+using System;
+using System.Web;
+using System.Web.Mvc;
+
+namespace SyreBex.Controllers
+{
+    public class AdminController : Controller
+    {
+        //
+        // GET: /Admin/
+        public ActionResult Index()
+        {
+            return View();
+        }
+        public ViewResult AddNewPizzas()
+        {
+            return View();
+        }
+        public ViewResult ChangePackage()
+        {
+            return View();
+        }
+        
+    }
+}

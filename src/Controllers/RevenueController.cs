@@ -1,0 +1,41 @@
+using System;
+using System.Collections.Generic;
+using System.Web;
+using System.Web.Mvc;
+using SyreBex.Models;
+
+namespace SyreBex.Controllers
+{
+    public class RevenueController : Controller
+    {
+        //
+        // GET: /Revenue/
+        InterfaceForRevenue ifr;
+        public RevenueController(InterfaceForRevenue i)
+        {
+            ifr = i;
+        }
+        public ActionResult Index()
+        {
+            return View();
+        }
+        public ViewResult ShowProfitDetail()
+        {
+            List<Revenue> r = ifr.allData();
+            return View(r);
+        }
+        [HttpPost]
+        public ActionResult SaveOrder()
+        {
+            Revenue r = new Revenue();
+            r.TotalBill = int.Parse(Request["TotalBill"].ToString());
+            r.Address = Request["Address"];
+            r.Data = DateTime.Now.ToString();
+            ifr.Save(r);
+            ViewBag.msg123 = "Your Order have been placed. You will get it after 45 minutes.";
+            return RedirectToAction("../Users/showMessage");
+        }
+
+        
+    }
+}
