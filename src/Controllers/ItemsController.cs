@@ -41,7 +41,7 @@ namespace SyreBex.Controllers
             i.PizzaPrice = int.Parse(Request["PizzaPrice"]);
             HttpPostedFileBase postedPicture = Request.Files[0];
             string fileName = Path.GetFileName(postedPicture.FileName);
-            postedPicture.SaveAs(Server.MapPath("~\\Files\\" + fileName));
+            postedPicture.SaveAs(Server.MapPath("~/Files/" + fileName));
             i.ImagePath = fileName;
             ifi1.Add(i);
             ViewBag.msg = "Pizza is successfully added";

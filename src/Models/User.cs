@@ -22,6 +22,18 @@ namespace SyreBex.Models
         public string MembershipNumber { get; set; }
     }
 
+    [System.ComponentModel.DataAnnotations.MetadataType(typeof(ValidationForUser))]
+    public class User
+    {
+        public int Id { get; set; }
+        public string UserName { get; set; }
+        public string Password { get; set; }
+        public string FirstName { get; set; }
+        public string LastName { get; set; }
+        public string Email { get; set; }
+        public string MembershipNumber { get; set; }
+    }
+
     public class User1 : InterfaceForUser
     {
         public bool CheckUserName(string name)

@@ -1,0 +1,36 @@
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Threading.Tasks;
+
+namespace SyreBex.Tests
+{
+    // The running site (SITE_URL), reached as a browser would: each client keeps its own session cookie.
+    static class Site
+    {
+        public static HttpClient Client() =>
+            new HttpClient { BaseAddress = new Uri(Environment.GetEnvironmentVariable("SITE_URL") ?? "http://127.0.0.1:8080") };
+
+        public static string Unique(string name) => name + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+        public static async Task<string> Post(this HttpClient client, string path, params (string Name, string Value)[] fields)
+        {
+            var form = new List<KeyValuePair<string, string>>();
+            foreach (var (name, value) in fields) form.Add(new KeyValuePair<string, string>(name, value));
+            var response = await client.PostAsync(path, new FormUrlEncodedContent(form));
+            return await response.Content.ReadAsStringAsync();
+        }
+
+        public static async Task<string> AddPizza(this HttpClient client, string name, string price, string picture)
+        {
+            var form = new MultipartFormDataContent
+            {
+                { new StringContent(name), "PizzaName" },
+                { new StringContent(price), "PizzaPrice" },
+                { new ByteArrayContent(new byte[] { 137, 80, 78, 71 }), "Picture", picture }
+            };
+            var response = await client.PostAsync("/Items/AddPizza1", form);
+            return await response.Content.ReadAsStringAsync();
+        }
+    }
+}
