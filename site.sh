@@ -40,6 +40,7 @@ CONF
   nginx -c "$tmp/nginx.conf" -p "$tmp" &
   pids+=($!)
   for _ in $(seq 120); do
+    kill -0 "${pids[@]}" 2>/dev/null || break
     curl -sf -o /dev/null "http://127.0.0.1:$port/Users/Index" && return 0
     sleep 1
   done
@@ -57,6 +58,8 @@ case "${1:-}" in
     mkdir "$tmp/site"
     cp -r "$root/src/." "$tmp/site"
     rm -rf "$tmp/site/App_Data/Database1.sqlite" "$tmp/site/Files/"*
+    sqlite3 "$tmp/site/App_Data/Database1.sqlite" < "$root/src/App_Data/schema.sql"
+    sqlite3 "$tmp/site/App_Data/Database1.sqlite" "INSERT INTO Admins (UserName, Password) VALUES ('admin', 'test-password');"
     serve "$tmp/site" 8180
     SITE_URL=http://127.0.0.1:8180 dotnet test "$root/tests/SyreBex.Tests/SyreBex.Tests.csproj" ;;
   *)

@@ -32,7 +32,7 @@ namespace SyreBex.Controllers
             r.Address = Request["Address"];
             r.Data = DateTime.Now.ToString();
             ifr.Save(r);
-            ViewBag.msg123 = "Your Order have been placed. You will get it after 45 minutes.";
+            TempData["msg123"] = "Your Order have been placed. You will get it after 45 minutes.";
             return RedirectToAction("../Users/showMessage");
         }
 

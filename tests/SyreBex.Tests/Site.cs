@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 
 namespace SyreBex.Tests
@@ -20,6 +21,9 @@ namespace SyreBex.Tests
             var response = await client.PostAsync(path, new FormUrlEncodedContent(form));
             return await response.Content.ReadAsStringAsync();
         }
+
+        public static async Task<string> PizzaId(this HttpClient client, string name) =>
+            Regex.Match(await client.GetStringAsync("/Items/data?pizzaName=" + name), "\"Id\":(\\d+)").Groups[1].Value;
 
         public static async Task<string> AddPizza(this HttpClient client, string name, string price, string picture)
         {
