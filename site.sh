@@ -58,9 +58,8 @@ case "${1:-}" in
     mkdir "$tmp/site"
     cp -r "$root/src/." "$tmp/site"
     rm -rf "$tmp/site/App_Data/Database1.sqlite" "$tmp/site/Files/"*
-    sqlite3 "$tmp/site/App_Data/Database1.sqlite" < "$root/src/App_Data/schema.sql"
-    sqlite3 "$tmp/site/App_Data/Database1.sqlite" "INSERT INTO Admins (UserName, Password) VALUES ('admin', 'test-password');"
     serve "$tmp/site" 8180
+    sqlite3 "$tmp/site/App_Data/Database1.sqlite" "INSERT INTO Admins (UserName, Password) VALUES ('admin', 'test-password');"
     SITE_URL=http://127.0.0.1:8180 dotnet test "$root/tests/SyreBex.Tests/SyreBex.Tests.csproj" ;;
   *)
     echo "usage: $0 start|test" >&2; exit 2 ;;

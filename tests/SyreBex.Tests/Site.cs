@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net.Http;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
@@ -16,8 +17,7 @@ namespace SyreBex.Tests
 
         public static async Task<string> Post(this HttpClient client, string path, params (string Name, string Value)[] fields)
         {
-            var form = new List<KeyValuePair<string, string>>();
-            foreach (var (name, value) in fields) form.Add(new KeyValuePair<string, string>(name, value));
+            var form = fields.Select(f => new KeyValuePair<string, string>(f.Name, f.Value));
             var response = await client.PostAsync(path, new FormUrlEncodedContent(form));
             return await response.Content.ReadAsStringAsync();
         }
