@@ -5,6 +5,7 @@ using SyreBex.Models;
 
 namespace SyreBex.Controllers
 {
+    [Authorize]
     public class DealController : Controller
     {
         InterfaceForDeal ifd1;

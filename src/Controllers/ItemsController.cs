@@ -1,12 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Web;
 using System.Web.Mvc;
 using SyreBex.Models;
 
 namespace SyreBex.Controllers
 {
+    [Authorize]
     public class ItemsController : Controller
     {
         //
@@ -38,9 +40,21 @@ namespace SyreBex.Controllers
             
             Item i = new Item();
             i.PizzaName = Request["PizzaName"];
-            i.PizzaPrice = int.Parse(Request["PizzaPrice"]);
+            int price;
+            if (!int.TryParse(Request["PizzaPrice"], out price))
+            {
+                ViewBag.msg = "Must Enter Pizza Price as a number";
+                return View();
+            }
+            i.PizzaPrice = price;
             HttpPostedFileBase postedPicture = Request.Files[0];
-            string fileName = Path.GetFileName(postedPicture.FileName);
+            string extension = Path.GetExtension(postedPicture.FileName).ToLower();
+            if (!new[] { ".jpg", ".jpeg", ".png", ".gif" }.Contains(extension))
+            {
+                ViewBag.msg = "Picture must be a .jpg, .jpeg, .png or .gif file";
+                return View();
+            }
+            string fileName = Guid.NewGuid() + extension;
             postedPicture.SaveAs(Server.MapPath("~/Files/" + fileName));
             i.ImagePath = fileName;
             ifi1.Add(i);
@@ -65,11 +79,13 @@ namespace SyreBex.Controllers
             }
             return View();
         }
+        [AllowAnonymous]
         public ActionResult saveItems(string id)
         {
             Session["tough"] = Session["tough"] + "," + id;
             return RedirectToAction("../Users/Products");
         }
+        [AllowAnonymous]
         public JsonResult data(string pizzaName)
         {
                 return Json(ifi1.data(pizzaName), JsonRequestBehavior.AllowGet);
@@ -82,11 +98,12 @@ namespace SyreBex.Controllers
         {
             return Json(ifi1.data(pizzaId), JsonRequestBehavior.AllowGet);
         }
-        [HttpPost]
+        [HttpPost, AllowAnonymous]
         public ViewResult MakeBill()
         {
-            List<Item> i=ifi1.specificData(Session["tough"].ToString());
+            List<Item> i=ifi1.specificData(Convert.ToString(Session["tough"]));
             Session["tough"] = "";
+            Session["bill"] = i.Sum(x => x.PizzaPrice);
             return View(i);
         }
     }

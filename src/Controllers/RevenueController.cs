@@ -6,6 +6,7 @@ using SyreBex.Models;
 
 namespace SyreBex.Controllers
 {
+    [Authorize]
     public class RevenueController : Controller
     {
         //
@@ -24,11 +25,11 @@ namespace SyreBex.Controllers
             List<Revenue> r = ifr.allData();
             return View(r);
         }
-        [HttpPost]
+        [HttpPost, AllowAnonymous]
         public ActionResult SaveOrder()
         {
             Revenue r = new Revenue();
-            r.TotalBill = int.Parse(Request["TotalBill"].ToString());
+            r.TotalBill = (int?)Session["bill"];
             r.Address = Request["Address"];
             r.Data = DateTime.Now.ToString();
             ifr.Save(r);

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Web;
 using System.Web.Mvc;
+using System.Web.Security;
 using SyreBex.Models;
 
 namespace SyreBex.Controllers
@@ -74,6 +75,7 @@ namespace SyreBex.Controllers
                 bool check = ifu1.CheckForValidUser(a1);
                 if (check == true)
                 {
+                    FormsAuthentication.SetAuthCookie(a1.UserName, false);
                     return Redirect("/Admin/Index");
                 }
                 else

@@ -82,8 +82,10 @@ namespace SyreBex.Models
                 List<Item> i = new List<Item>();
                 for (int j = 1; j < str.Length; j++)
                 {
-                    Item i2 = Database.Items.Find(int.Parse(str[j]));
-                    i.Add(i2);
+                    int id;
+                    Item i2 = int.TryParse(str[j], out id) ? Database.Items.Find(id) : null;
+                    if (i2 != null)
+                        i.Add(i2);
                 }
                 return i;
             }

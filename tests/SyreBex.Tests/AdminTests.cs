@@ -13,27 +13,31 @@ namespace SyreBex.Tests
         [InlineData("/Revenue/Index", "/Revenue/ShowProfitDetail")]
         public async Task AdminPagesLinkTheirJobs(string page, params string[] links)
         {
-            string html = await Site.Client().GetStringAsync(page);
+            string html = await (await Site.Admin()).GetStringAsync(page);
             foreach (var link in links) Assert.Contains("href=\"" + link + "\"", html);
         }
 
         [Fact]
         public async Task AddedPizzaIsStoredListedAndItsPictureServed()
         {
-            var client = Site.Client();
+            var client = await Site.Admin();
             string name = Site.Unique("Margherita");
 
-            Assert.Contains("Pizza is successfully added", await client.AddPizza(name, "450", name + ".png"));
+            Assert.Contains("Pizza is successfully added", await client.AddPizza(name, "450", "pizza.png"));
+            await client.AddPizza(name + "Large", "650", "pizza.png");
+            Assert.Contains("Picture must be a .jpg, .jpeg, .png or .gif file", await client.AddPizza(name + "Text", "100", "pizza.txt"));
 
-            Assert.Contains("\"PizzaName\":\"" + name + "\",\"PizzaPrice\":450,\"ImagePath\":\"" + name + ".png\"", await client.GetStringAsync("/Items/allData"));
-            Assert.Contains("<img src=\"/Files/" + name + ".png\"", await client.GetStringAsync("/Users/Products"));
-            Assert.Equal(new byte[] { 137, 80, 78, 71 }, await client.GetByteArrayAsync("/Files/" + name + ".png"));
+            string items = await client.GetStringAsync("/Items/allData");
+            Assert.DoesNotContain(name + "Text", items);
+            string picture = Regex.Match(items, "\"PizzaName\":\"" + name + "\",\"PizzaPrice\":450,\"ImagePath\":\"([^\"]+\\.png)\"").Groups[1].Value;
+            Assert.Contains("<img src=\"/Files/" + picture + "\"", await client.GetStringAsync("/Users/Products"));
+            Assert.Equal(name, await client.GetStringAsync("/Files/" + picture));
         }
 
         [Fact]
         public async Task UpdatedPizzaShowsItsNewNameAndPrice()
         {
-            var client = Site.Client();
+            var client = await Site.Admin();
             string name = Site.Unique("Veggie");
             await client.AddPizza(name, "400", name + ".png");
             string id = await client.PizzaId(name);
@@ -47,7 +51,7 @@ namespace SyreBex.Tests
         [Fact]
         public async Task DeletedPizzaIsGoneAndANamelessOneIsRefused()
         {
-            var client = Site.Client();
+            var client = await Site.Admin();
             string name = Site.Unique("Fajita");
             await client.AddPizza(name, "400", name + ".png");
             string id = await client.PizzaId(name);
@@ -64,7 +68,7 @@ namespace SyreBex.Tests
         [Fact]
         public async Task DealIsMadeUpdatedAndDeleted()
         {
-            var client = Site.Client();
+            var client = await Site.Admin();
             string name = Site.Unique("Family");
 
             Assert.Contains("Deal is Successfully Added", await client.Post("/Deal/Add", ("PackageName", name), ("NoOfPizza", "3"), ("NoOfCoke", "2")));
@@ -80,9 +84,12 @@ namespace SyreBex.Tests
         [Fact]
         public async Task RevenueListsEachOrder()
         {
-            var client = Site.Client();
-            string address = Site.Unique("Street ");
-            await client.Post("/Revenue/SaveOrder", ("TotalBill", "1234"), ("Address", address));
+            var client = await Site.Admin();
+            string name = Site.Unique("Tandoori"), address = Site.Unique("Street ");
+            await client.AddPizza(name, "1234", "pizza.png");
+            await client.GetStringAsync("/Items/saveItems/" + await client.PizzaId(name));
+            await client.Post("/Items/MakeBill");
+            await client.Post("/Revenue/SaveOrder", ("Address", address));
 
             Assert.Matches("<td>[^<]+</td><td>" + address + "</td><td>1234</td>", await client.GetStringAsync("/Revenue/ShowProfitDetail"));
         }

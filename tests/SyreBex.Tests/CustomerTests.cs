@@ -46,6 +46,11 @@ namespace SyreBex.Tests
         public async Task LoginLetsAStoredAdminInAndSendsAWrongPairBack()
         {
             var client = Site.Client();
+            Assert.Contains("<h2>Admin Login</h2>", await client.GetStringAsync("/Admin/Index"));
+            string name = Site.Unique("Pepperoni");
+            await client.AddPizza(name, "500", "pizza.png");
+            Assert.Equal("[]", await client.GetStringAsync("/Items/data?pizzaName=" + name));
+
             Assert.Contains("<h2>Admin</h2>", await client.Post("/Users/CheckForValidUser", ("UserName", "admin"), ("Password", "test-password")));
             Assert.Contains("<h2>Admin Login</h2>", await client.Post("/Users/CheckForValidUser", ("UserName", "admin"), ("Password", "wrong")));
 
@@ -58,7 +63,7 @@ namespace SyreBex.Tests
         [Fact]
         public async Task SearchFindsAPizzaByItsName()
         {
-            var client = Site.Client();
+            var client = await Site.Admin();
             string name = Site.Unique("Hawaii");
             await client.AddPizza(name, "600", name + ".png");
 
@@ -70,7 +75,7 @@ namespace SyreBex.Tests
         [Fact]
         public async Task CartMakesABillOfItsPizzasAndTheHomePageEmptiesIt()
         {
-            var client = Site.Client();
+            var client = await Site.Admin();
             string tikka = Site.Unique("Tikka"), fajita = Site.Unique("Fajita");
             await client.AddPizza(tikka, "300", tikka + ".png");
             await client.AddPizza(fajita, "450", fajita + ".png");
@@ -78,11 +83,12 @@ namespace SyreBex.Tests
 
             await client.GetStringAsync("/Items/saveItems/" + first);
             await client.GetStringAsync("/Users/Index");
+            Assert.Contains("Total: Rs. 0", await client.Post("/Items/MakeBill"));
             Assert.Contains("<h2>Products</h2>", await client.GetStringAsync("/Items/saveItems/" + second));
             await client.GetStringAsync("/Items/saveItems/" + second);
             string bill = await client.Post("/Items/MakeBill");
 
-            Assert.Contains("name=\"TotalBill\" value=\"900\"", bill);
+            Assert.Contains("Total: Rs. 900", bill);
             Assert.Contains("name=\"Address\"", bill);
         }
 
@@ -90,7 +96,7 @@ namespace SyreBex.Tests
         public async Task OrderIsPlacedWithItsMessage()
         {
             var client = Site.Client();
-            string page = await client.Post("/Revenue/SaveOrder", ("TotalBill", "900"), ("Address", "1 Mall Road"));
+            string page = await client.Post("/Revenue/SaveOrder", ("Address", "1 Mall Road"));
             Assert.Contains("Your Order have been placed.", page);
         }
     }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
+using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 
@@ -12,6 +13,14 @@ namespace SyreBex.Tests
     {
         public static HttpClient Client() =>
             new HttpClient { BaseAddress = new Uri(Environment.GetEnvironmentVariable("SITE_URL") ?? "http://127.0.0.1:8080") };
+
+        // A client logged in as the admin that site.sh test adds to its database.
+        public static async Task<HttpClient> Admin()
+        {
+            var client = Client();
+            await client.Post("/Users/CheckForValidUser", ("UserName", "admin"), ("Password", "test-password"));
+            return client;
+        }
 
         public static string Unique(string name) => name + Guid.NewGuid().ToString("N").Substring(0, 8);
 
@@ -31,7 +40,7 @@ namespace SyreBex.Tests
             {
                 { new StringContent(name), "PizzaName" },
                 { new StringContent(price), "PizzaPrice" },
-                { new ByteArrayContent(new byte[] { 137, 80, 78, 71 }), "Picture", picture }
+                { new ByteArrayContent(Encoding.UTF8.GetBytes(name)), "Picture", picture }
             };
             var response = await client.PostAsync("/Items/AddPizza1", form);
             return await response.Content.ReadAsStringAsync();
