@@ -82,7 +82,7 @@ namespace SyreBex.Controllers
         [AllowAnonymous]
         public ActionResult saveItems(string id)
         {
-            Session["tough"] = Session["tough"] + "," + id;
+            Session["cart"] = Session["cart"] + "," + id;
             return RedirectToAction("../Users/Products");
         }
         [AllowAnonymous]
@@ -101,8 +101,8 @@ namespace SyreBex.Controllers
         [HttpPost, AllowAnonymous]
         public ViewResult MakeBill()
         {
-            List<Item> i=ifi1.specificData(Convert.ToString(Session["tough"]));
-            Session["tough"] = "";
+            List<Item> i=ifi1.specificData(Convert.ToString(Session["cart"]));
+            Session["cart"] = "";
             Session["bill"] = i.Sum(x => x.PizzaPrice);
             return View(i);
         }

@@ -18,7 +18,7 @@ namespace SyreBex.Controllers
         } 
         public ActionResult Index()
         {
-            Session.Remove("tough");
+            Session.Remove("cart");
             return View();
         }
         public ViewResult SignUp()
@@ -71,7 +71,7 @@ namespace SyreBex.Controllers
             ViewBag.errorOnLogin = "Invalid Username OR Password";
             if (ModelState.IsValid)
             {
-                Session["tough"] = "";
+                Session["cart"] = "";
                 bool check = ifu1.CheckForValidUser(a1);
                 if (check == true)
                 {
