@@ -35,14 +35,14 @@ namespace SyreBex.Controllers
         public ViewResult Add(Deal d1)
         {
             ifd1.Add(d1);
-            ViewBag.x = "Deal is Successfully Added";
+            ViewBag.msg = "Deal is Successfully Added";
             return View();
         }
         [HttpPost]
         public ActionResult Delete()
         {
             ifd1.Delete(Request["PackageName"]);
-            ViewBag.x = "Successfully Deleted";
+            ViewBag.msg = "Successfully Deleted";
             return View("Add");
         }
         public JsonResult data()
@@ -57,7 +57,7 @@ namespace SyreBex.Controllers
         public ActionResult Update(Deal d1)
         {
             ifd1.Update(d1);
-            ViewBag.x = "Deal is Successfully Updated";
+            ViewBag.msg = "Deal is Successfully Updated";
             return View("Add");
         }
     }

@@ -33,7 +33,7 @@ namespace SyreBex.Controllers
             r.Address = Request["Address"];
             r.Data = DateTime.Now.ToString();
             ifr.Save(r);
-            TempData["msg123"] = "Your Order have been placed. You will get it after 45 minutes.";
+            TempData["msg"] = "Your Order have been placed. You will get it after 45 minutes.";
             return RedirectToAction("../Users/showMessage");
         }
 
