@@ -22,8 +22,7 @@ namespace SyreBex.Controllers
         }
         public ViewResult ShowProfitDetail()
         {
-            List<Revenue> r = ifr.allData();
-            return View(r);
+            return View(ifr.allData());
         }
         [HttpPost, AllowAnonymous]
         public ActionResult SaveOrder()

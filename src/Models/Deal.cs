@@ -62,8 +62,7 @@ namespace SyreBex.Models
         {
             using (Database1Entities1 db = new Database1Entities1())
             {
-                Deal d1 = db.Deals.Find(id);
-                return d1;
+                return db.Deals.Find(id);
             }
         }
     }

@@ -52,8 +52,7 @@ namespace SyreBex.Models
         {
             using (Database1Entities1 db = new Database1Entities1())
             {
-                Item i2 = db.Items.Find(pizzaId);
-                return i2;
+                return db.Items.Find(pizzaId);
             }
         }
         public List<Item> allData()
@@ -76,14 +75,14 @@ namespace SyreBex.Models
         }
         public List<Item> specificData(string values)
         {
-            using (Database1Entities1 Database = new Database1Entities1())
+            using (Database1Entities1 db = new Database1Entities1())
             {
                 string[] str = values.Split(',');
                 List<Item> i = new List<Item>();
                 for (int j = 1; j < str.Length; j++)
                 {
                     int id;
-                    Item i2 = int.TryParse(str[j], out id) ? Database.Items.Find(id) : null;
+                    Item i2 = int.TryParse(str[j], out id) ? db.Items.Find(id) : null;
                     if (i2 != null)
                         i.Add(i2);
                 }
